@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Collections;
+
+public class LabelToastCreator : MonoBehaviour
+{
+    public LabelToast ToastPrefab;
+
+    /// <summary>
+    /// The instance from the latest Awake wins, and the static SpawnToast always goes through it.
+    /// </summary>
+    static LabelToastCreator self = null;
+
+    void Awake()
+    {
+        self = this;
+    }
+
+    IEnumerator delaySpawn(string text, float timing, float delay)
+    {
+        // WaitForSeconds uses scaled time, so the delay stalls while timeScale is 0, for example
+        // during a curtain fade.
+        yield return new WaitForSeconds(delay);
+
+        self._SpawnToast(text, timing);
+
+        yield return null;
+    }
+
+    void _SpawnToast(string toastText, float timing)
+    {
+        LabelToast tower = Instantiate(ToastPrefab) as LabelToast;
+
+        // Scale and position are reset after parenting, so the toast appears at the creator's
+        // origin whatever the prefab's transform.
+        tower.transform.parent = transform;
+        tower.transform.localScale = Vector3.one;
+        tower.transform.localPosition = Vector3.zero;
+
+        tower.StartToast(toastText, timing);
+    }
+
+    public void SpawnToast(string toastText)
+    {
+        SpawnToast(toastText, 1.0f, 0f);
+    }
+
+    public static void SpawnToast(string text, float timing, float delay = 0f)
+    {
+        if(self == null)
+        {
+            Debug.LogError("TOAST NOT CREATED YET");
+            return;
+        }
+
+        self.StartCoroutine(self.delaySpawn(text, timing, delay));
+    }
+}

@@ -1,0 +1,25 @@
+using MiniJSON;
+using UnityEngine;
+
+public class ToScene : MonoBehaviour
+{
+    public ScreenFlow.Scenes CurrentScene, TargetScene;
+    void OnStart()
+    {
+        if (TargetScene == ScreenFlow.Scenes.TestMode)
+        {
+            throw new UnityException("No valid scene set");
+        }
+
+    }
+    /// <summary>
+    /// Plays the undo sound, drops the current NGUI touch, then switches from CurrentScene to
+    /// TargetScene.
+    /// </summary>
+    void OnClick()
+    {
+        SoundManager.PlaySFX("undo");
+        UICamera.currentTouch = null;
+        ScreenFlow.GotoScene(TargetScene, CurrentScene);
+    }
+}
