@@ -1,4 +1,3 @@
-using MiniJSON;
 using UnityEngine;
 
 public class ToScene : MonoBehaviour
@@ -6,7 +5,7 @@ public class ToScene : MonoBehaviour
     public ScreenFlow.Scenes CurrentScene, TargetScene;
     void OnStart()
     {
-        if (TargetScene == ScreenFlow.Scenes.TestMode)
+        if (TargetScene == ScreenFlow.Scenes.None)
         {
             throw new UnityException("No valid scene set");
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GARNORENAppSpecific;
 using PathologicalGames;
 using UnityEngine;
 
@@ -169,8 +168,8 @@ namespace Match3
         {
             m_AvailableGems = new List<GameObject>();
             // Pearls get a fixed weight of PEARL_CHANCE entries, e.g. 10 pearls beside gems of
-            // chance 5 each.
-            if (_levelData.pearl > 0)
+            // chance 5 each. The editor's test play has no level data, so no pearls.
+            if (_levelData != null && _levelData.pearl > 0)
             {
                 var pearl = Resources.Load("Pearl") as GameObject;
                 for (int i = 0; i < PEARL_CHANCE; ++i)
