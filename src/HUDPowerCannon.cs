@@ -47,7 +47,7 @@ public class HUDPowerCannon : HUDPowerup
         {
             foreach (Vector2 tile in validGems)
             {
-                grid.DestroySquare((int)tile.x, (int)tile.y);
+                grid.DestroySquare((int)tile.x, (int)tile.y, 1);
             }            
             GARNORENAudio.FX.PlayWithCooldown("pu_cannon", 0.2f);
             usePower();

@@ -89,7 +89,7 @@ public class HUDPowerupEel : HUDPowerup
 
             foreach (Vector2 cTile in targetCoords)
             {
-                levelController.m_CurrentLevel.Grid.DestroySquare((int)cTile.x, (int)cTile.y);
+                levelController.m_CurrentLevel.Grid.DestroySquare((int)cTile.x, (int)cTile.y, 1);
             }
 
             yield return new WaitForSeconds(0.5f);
