@@ -225,7 +225,8 @@ namespace UnityEngine
                 if (MouseOver == go) MouseOver = null;
                 return;
             }
-            var comp = (Component)obj;
+            var comp = obj as Component;
+            if (comp == null) { obj.destroyed = true; return; }
             DestroyComponent(comp, comp.gameObject.activeInHierarchy);
             comp.gameObject.components.Remove(comp);
         }
