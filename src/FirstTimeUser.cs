@@ -108,8 +108,8 @@ public class FirstTimeUser : MonoBehaviour
                 // new profile when either callback runs.
                 m_PlayerManager.AddNewUser(inputText.value);                
                 relaxedOrTimed.Show("Would you like play the game in relaxed mode or timed mode?", "Relaxed", "Timed",
-                    () => { m_PlayerManager.CurrentUser.IsTimed = true; StartCoroutine("ShowGame"); }, 
-                    () => { m_PlayerManager.CurrentUser.IsTimed = false; StartCoroutine("ShowGame"); });                
+                    () => { m_PlayerManager.CurrentUser.IsTimed = false; StartCoroutine("ShowGame"); }, 
+                    () => { m_PlayerManager.CurrentUser.IsTimed = true; StartCoroutine("ShowGame"); });                
             }
             else
             {

@@ -71,10 +71,10 @@ public class GoalUI : MonoBehaviour
             tk2dSprite tileSprite = goalData.Target.GetComponent<tk2dSprite>();
             return tileSprite.CurrentSprite.name;
         }
-        else if (goalData.Type == M3GameLevel.GoalData.GoalType.Clear)
+        else if (goalData.Type == M3GameLevel.GoalData.GoalType.Sand)
         {
 
-            // Clear goals always use the sand tile sprite.
+            // Sand goals always use the sand tile sprite.
             return "Sand1";
         }
         Debug.LogError("Invalid goal type");

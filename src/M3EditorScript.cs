@@ -56,6 +56,8 @@ public class M3EditorScript : MonoBehaviour {
             Transform firstClone = (levelRoot.childCount > 0) ?  levelRoot.GetChild(0) : null;
             if (firstClone == null)
                 doChangeLevel(prefabNewLevel, false);
+            else
+                m_LevelRoot = firstClone;
 		}
 
 		// Create Empty grid
@@ -347,8 +349,19 @@ public class M3EditorScript : MonoBehaviour {
 		m_CurrentBrush = brush;
 	}
     
+    /// <summary>
+    /// Replaces the level under LevelRoot by a copy of newLevel, named prefab name + "(Clone)" as
+    /// HGE_LevelExport finds it, and makes the copy the level root. Outside the Unity editor there
+    /// is no prefab link to maintain.
+    /// </summary>
     private void doChangeLevel(GameObject newLevel, bool maintainPrefab)
     {
+        if (m_LevelRoot != null)
+            DestroyImmediate(m_LevelRoot.gameObject);
+
+        GameObject nLevel = Instantiate(newLevel) as GameObject;
+        nLevel.transform.parent = GameObject.Find("LevelRoot").transform;
+        m_LevelRoot = nLevel.transform;
     }
 
     bool checkSaveLevel()
