@@ -60,5 +60,16 @@ namespace Host
             cam.gameObject.AddComponent<tk2dCamera>();
             return cam;
         }
+
+        // Sets a script's [SerializeField] fields as the scene file would; returns the script for chaining.
+        public static T Set<T>(this T target, string field, object value)
+        {
+            for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) { f.SetValue(target, value); return target; }
+            }
+            throw new System.ArgumentException("no field " + field + " on " + target.GetType().Name);
+        }
     }
 }

@@ -18,7 +18,16 @@ namespace Host
             if (words.Length == 0) return true;
             string arg = words.Length > 1 ? words[1].Trim() : "";
             string[] args = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            switch (words[0])
+            try { if (!Do(words[0], arg, args)) return false; }
+            catch (Exception e) { Out.WriteLine("error: " + e.Message); }
+            if (!Engine.QuitRequested) return true;
+            Out.WriteLine("quit");
+            return false;
+        }
+
+        static bool Do(string command, string arg, string[] args)
+        {
+            switch (command)
             {
                 case "frames": Frames(int.Parse(arg)); break;
                 case "wait": Frames((int)Math.Ceiling(Float(arg) / GameHost.Frame)); break;
@@ -29,7 +38,8 @@ namespace Host
                 case "type": Find(args[0]).GetComponent<UIInput>().value = arg.Substring(args[0].Length).Trim(); break;
                 case "set": Set(Find(args[0]), args[1]); break;
                 case "key":
-                    var key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
+                    var key = (KeyCode)Enum.Parse(typeof(KeyCode), args[0], true);
+                    if (args.Length > 1) { Engine.SetKey(key, args[1] == "down"); break; } // held until "key K up"
                     Engine.SetKey(key, true);
                     Frames(1);
                     Engine.SetKey(key, false);
@@ -42,11 +52,9 @@ namespace Host
                 case "tree": Tree(arg == "" ? null : Find(arg).transform, 0); break;
                 case "board": Board.Print(); break;
                 case "quit": Out.WriteLine("quit"); return false;
-                default: Out.WriteLine("unknown command: " + words[0]); break;
+                default: Out.WriteLine("unknown command: " + command); break;
             }
-            if (!Engine.QuitRequested) return true;
-            Out.WriteLine("quit");
-            return false;
+            return true;
         }
 
         static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
