@@ -62,7 +62,7 @@ public class HGE_LevelExport : MonoBehaviour
         // Base Tiles
 		foreach (Transform gridChild in gridContainer.transform) 
 		{
-            Vector2 gridPos = myEditor.worldToGrid( gridChild.localPosition );
+            Vector2 gridPos = myEditor.worldToGrid( gridChild.position );
             minXIdx = System.Math.Min( (int)gridPos.x, minXIdx );
             maxXIdx = System.Math.Max( (int)gridPos.x, maxXIdx );
             minYIdx = System.Math.Min( (int)gridPos.y, minYIdx );
@@ -88,7 +88,7 @@ public class HGE_LevelExport : MonoBehaviour
         // Gems
 		foreach (Transform gemChild in gemContainer.transform) 
 		{
-            Vector2 gridPos = myEditor.worldToGrid( gemChild.localPosition );
+            Vector2 gridPos = myEditor.worldToGrid( gemChild.position );
             minXIdx = System.Math.Min( (int)gridPos.x, minXIdx );
             maxXIdx = System.Math.Max( (int)gridPos.x, maxXIdx );
             minYIdx = System.Math.Min( (int)gridPos.y, minYIdx );
@@ -120,7 +120,7 @@ public class HGE_LevelExport : MonoBehaviour
         // Overlay
 		foreach (Transform overlayChild in overlayContainer.transform) 
 		{
-            Vector2 gridPos = myEditor.worldToGrid( overlayChild.localPosition );
+            Vector2 gridPos = myEditor.worldToGrid( overlayChild.position );
             minXIdx = System.Math.Min( (int)gridPos.x, minXIdx );
             maxXIdx = System.Math.Max( (int)gridPos.x, maxXIdx );
             minYIdx = System.Math.Min( (int)gridPos.y, minYIdx );

@@ -3,12 +3,30 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-// A wired action as a scene stores it: a target behaviour and the name of a parameterless method.
+// A wired action as a scene stores it: a target behaviour, a method name and its arguments (none, or the parameters).
 [System.Serializable]
 public class EventDelegate
 {
     public MonoBehaviour target;
     public string methodName;
+    public Parameter[] parameters = new Parameter[0];
+
+    // An argument: a fixed value, or the value of a field of obj when the action runs.
+    [System.Serializable]
+    public class Parameter
+    {
+        public Object obj;
+        public string field;
+        object mValue;
+
+        public Parameter() { }
+        public Parameter(object value) { mValue = value; }
+        public Parameter(Object obj, string field) { this.obj = obj; this.field = field; }
+        public object value
+        {
+            get { return obj != null ? obj.GetType().GetField(this.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(obj) : mValue; }
+        }
+    }
 
     public EventDelegate() { }
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
@@ -17,14 +35,12 @@ public class EventDelegate
     {
         if (target == null || string.IsNullOrEmpty(methodName)) return false;
         for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
-            if (m != null)
-            {
-                m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
-                return true;
-            }
-        }
+            foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (m.Name == methodName && m.GetParameters().Length == parameters.Length)
+                {
+                    m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, System.Array.ConvertAll(parameters, p => p.value), null);
+                    return true;
+                }
         Debug.LogError("EventDelegate: no method " + methodName + " on " + target.GetType().Name);
         return false;
     }
