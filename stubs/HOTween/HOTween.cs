@@ -42,6 +42,7 @@ namespace Holoville.HOTween
             Runner();
             var t = new Tweener(target, duration, parms);
             tweens.Add(t);
+            if (parms.delay <= 0) t.Begin();
             return t;
         }
 
@@ -142,19 +143,22 @@ namespace Holoville.HOTween
 
         public void Kill() { killed = true; }
 
+        // Reads the start values and takes the properties away from older tweens: at once, or after the delay.
+        internal void Begin()
+        {
+            running = true;
+            float longest = 0;
+            foreach (TweenProp p in props) longest = Math.Max(longest, p.Start(target));
+            if (parms.speedBased) duration = duration > 0 ? longest / duration : 0;
+            if (HOTween.overwrite) HOTween.Overwrite(this);
+        }
+
         internal void Step(float dt)
         {
             if (target is UnityEngine.Object && (UnityEngine.Object)target == null) { killed = true; return; }
             elapsed += dt;
             if (elapsed < parms.delay) return;
-            if (!running)
-            {
-                running = true;
-                float longest = 0;
-                foreach (TweenProp p in props) longest = Math.Max(longest, p.Start(target));
-                if (parms.speedBased) duration = duration > 0 ? longest / duration : 0;
-                if (HOTween.overwrite) HOTween.Overwrite(this);
-            }
+            if (!running) Begin();
             float t = elapsed - parms.delay;
             int loops = Math.Max(parms.loops, parms.loops < 0 ? -1 : 1);
             bool done = loops > 0 && t >= duration * loops;
