@@ -25,6 +25,7 @@ static class Play
     {
         output.GetStringBuilder().Clear();
         foreach (string c in commands) Commands.Run(c);
+        Assert.Empty(Engine.Exceptions); // a script exception is a fault, as it would be in the player's log
         return output.ToString();
     }
 

@@ -25,7 +25,7 @@ public class TitleTests
     [Fact]
     public void ToSceneAndExitButtonsLeaveThroughTheCurtains()
     {
-        ToTitle();
+        ToTitle(true);
         Assert.Contains("text=\"Are you sure you want to quit?\"", Play.Do("click Menu/Exit", "wait 0.7", "print OKCancelDialog/Message"));
         Assert.DoesNotContain("quit", Play.Do("click OKCancelDialog/No", "wait 1.5"));
         Play.Do("click Menu/Play", "frames 2");
