@@ -288,7 +288,11 @@ public class GameTests
         Transform arrow = Commands.Find("Tutorials/Level3/Arrow").transform, target = Commands.Find("Tutorials/Level3/Target").transform;
         Vector3 at = arrow.localPosition;
         Quaternion turn = target.localRotation;
+        Transform glow1 = Commands.Find("CursorSel(Clone)/Glow1").transform, glow2 = Commands.Find("CursorSel(Clone)/Glow2").transform;
+        float[] glows = { glow1.localEulerAngles.z, glow2.localEulerAngles.z };
         Play.Do("frames 10");
+        Assert.Equal(10f / 6, (glow1.localEulerAngles.z - glows[0] + 360) % 360, 2);
+        Assert.Equal(10f / 6, (glows[1] - glow2.localEulerAngles.z + 360) % 360, 2);
         Assert.NotEqual(at, arrow.localPosition);
         Assert.NotEqual(turn, target.localRotation);
         Assert.Equal(Mathf.Max(Screen.width / 1024f, Screen.height / 768f), Commands.Find("Background").transform.localScale.x);

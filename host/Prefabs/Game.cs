@@ -72,6 +72,8 @@ namespace Host
             Border = Tk("Border", null, GameAtlas, "Top");
             Cursor = Tk("Cursor", null, GameAtlas, "Cursor").gameObject.AddComponent<CursorBehaviour>();
             CursorSel = Tk("CursorSel", null, GameAtlas, "CursorSel").gameObject.AddComponent<CursorBehaviour>();
+            // Two glows that take the cursor's colour and spin opposite ways.
+            CursorSel.gameObject.AddComponent<DualGlowSpin>().Items = new[] { Tk("Glow1", CursorSel.transform, GameAtlas, "CursorSel"), Tk("Glow2", CursorSel.transform, GameAtlas, "CursorSel") };
 
             Levels = new[] {
                 Level("level_1", "........", "........", ".ssssss.", ".ssssss.", ".ssssss.", ".ssssss.", "........", "........"),
