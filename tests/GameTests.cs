@@ -289,10 +289,10 @@ public class GameTests
         Vector3 at = arrow.localPosition;
         Quaternion turn = target.localRotation;
         Transform glow1 = Commands.Find("CursorSel(Clone)/Glow1").transform, glow2 = Commands.Find("CursorSel(Clone)/Glow2").transform;
-        float[] glows = { glow1.localEulerAngles.z, glow2.localEulerAngles.z };
+        float[] glows = { glow1.localRotation.eulerAngles.z, glow2.localRotation.eulerAngles.z };
         Play.Do("frames 10");
-        Assert.Equal(10f / 6, (glow1.localEulerAngles.z - glows[0] + 360) % 360, 2);
-        Assert.Equal(10f / 6, (glows[1] - glow2.localEulerAngles.z + 360) % 360, 2);
+        Assert.Equal(10f / 6, (glow1.localRotation.eulerAngles.z - glows[0] + 360) % 360, 2);
+        Assert.Equal(10f / 6, (glows[1] - glow2.localRotation.eulerAngles.z + 360) % 360, 2);
         Assert.NotEqual(at, arrow.localPosition);
         Assert.NotEqual(turn, target.localRotation);
         Assert.Equal(Mathf.Max(Screen.width / 1024f, Screen.height / 768f), Commands.Find("Background").transform.localScale.x);

@@ -71,8 +71,8 @@ public class MapTests
     {
         Play.Start(defaultUser: true);
         Play.Do("frames 2", "scene MapScreen", "frames 240", "hover BackButton on", "hover CoveButton on", "frames 30");
-        Assert.InRange(Play.Find<Transform>("SpinCW").localEulerAngles.z, 1f, 60f);
-        Assert.InRange(Play.Find<Transform>("SpinCCW").localEulerAngles.z, 300f, 359f);
+        Assert.InRange(Play.Find<Transform>("SpinCW").localRotation.eulerAngles.z, 1f, 60f);
+        Assert.InRange(Play.Find<Transform>("SpinCCW").localRotation.eulerAngles.z, 300f, 359f);
         Assert.NotEqual(Quaternion.identity, Play.Find<Transform>("Ship0").localRotation);
         Assert.True(Play.Find<UITexture>("Sea").uvRect.x > 0f);
         Assert.Equal(3000, Play.Find<Renderer>("Sparkle(Clone)").material.renderQueue);

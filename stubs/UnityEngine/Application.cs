@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static int loadedLevel { get; internal set; }
-        public static string loadedLevelName { get; internal set; }
         public static int targetFrameRate = -1;
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string persistentDataPath { get { return Engine.DataPath; } }
@@ -24,8 +22,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
@@ -34,9 +30,8 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            unscaledTime += dt;
         }
-        internal static void Reset() { timeScale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = 0f; frameCount = 0; }
+        internal static void Reset() { timeScale = 1f; deltaTime = unscaledDeltaTime = time = 0f; frameCount = 0; }
     }
 
     public class TextAsset : Object

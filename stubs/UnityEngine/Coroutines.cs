@@ -20,7 +20,6 @@ namespace UnityEngine
         internal enum Wait { Frame, Seconds, EndOfFrame, Routine }
 
         internal readonly MonoBehaviour owner;
-        internal readonly string methodName;
         readonly IEnumerator routine;
         internal bool done;
         internal Wait wait;
@@ -33,7 +32,6 @@ namespace UnityEngine
         {
             this.owner = owner;
             this.routine = routine;
-            methodName = Engine.RoutineName(routine);
         }
 
         internal void Stop()

@@ -11,10 +11,9 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
-        internal static readonly List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>> invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         static readonly List<Coroutine> running = new List<Coroutine>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         internal static int suspended;
         internal static string pendingLevel;
 
@@ -24,7 +23,7 @@ namespace UnityEngine
         public static string[] SceneNames = new string[0];
         /// <summary>While true, new GameObjects are assets (prefabs): outside the scene, with no life cycle.</summary>
         public static bool AssetMode;
-        /// <summary>The object under the pointer that gets OnMouseOver/OnMouseDown/OnMouseUp (a collider hit in Unity).</summary>
+        /// <summary>The object under the pointer that gets OnMouseOver/OnMouseUp (a collider hit in Unity).</summary>
         public static GameObject MouseOver;
         public static string DataPath = "data";
         public static bool QuitRequested;
@@ -56,7 +55,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) if (go.transform.m_Parent == null) DestroyNow(go);
-            objects.Clear(); behaviours.Clear(); running.Clear(); pendingDestroys.Clear(); invokes.Clear(); prefabs.Clear();
+            objects.Clear(); behaviours.Clear(); running.Clear(); pendingDestroys.Clear(); prefabs.Clear();
             Exceptions.Clear();
             pendingLevel = null; QuitRequested = false; MouseOver = null; suspended = 0;
             Time.Reset();
@@ -72,15 +71,14 @@ namespace UnityEngine
             pendingLevel = null;
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.m_Parent == null && !go.dontDestroy) DestroyNow(go);
-            Application.loadedLevelName = name;
-            Application.loadedLevel = Array.IndexOf(SceneNames, name);
+            int level = Array.IndexOf(SceneNames, name);
             suspended++;
             try { SceneBuilder(name); }
             finally { suspended--; }
             foreach (MonoBehaviour b in behaviours.ToArray())
                 if (!b.awoken && Alive(b) && b.gameObject.activeInHierarchy) Wake(b);
             foreach (MonoBehaviour b in behaviours.ToArray())
-                if (Alive(b) && b.gameObject.activeInHierarchy) Deliver(b, "OnLevelWasLoaded", Application.loadedLevel);
+                if (Alive(b) && b.gameObject.activeInHierarchy) Deliver(b, "OnLevelWasLoaded", level);
         }
 
         /// <summary>Runs one frame of dt seconds (unscaled).</summary>
@@ -93,12 +91,6 @@ namespace UnityEngine
                 if (!c.done && c.yieldFrame < Time.frameCount &&
                     (c.wait == Coroutine.Wait.Frame || (c.wait == Coroutine.Wait.Seconds && Time.time >= c.resumeTime)))
                     Resume(c);
-            foreach (var inv in invokes.ToArray())
-                if (inv.Value.Value <= Time.time)
-                {
-                    invokes.Remove(inv);
-                    if (Alive(inv.Key) && inv.Key.gameObject.activeInHierarchy) Call(inv.Key, inv.Value.Key);
-                }
             MouseMessages();
             Each("LateUpdate");
             foreach (Coroutine c in running.ToArray())
@@ -117,7 +109,6 @@ namespace UnityEngine
             GameObject over = MouseOver;
             if (over == null || !over.activeInHierarchy) return;
             Deliver(over, "OnMouseOver", null);
-            if (Input.GetMouseButtonDown(0)) Deliver(over, "OnMouseDown", null);
             if (Input.GetMouseButtonUp(0)) Deliver(over, "OnMouseUp", null);
         }
 
@@ -161,12 +152,6 @@ namespace UnityEngine
             running.Add(c);
             c.Step();
             return c;
-        }
-
-        internal static string RoutineName(IEnumerator routine)
-        {
-            string n = routine.GetType().Name; // compiler names iterators "<Method>d__N"
-            return n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
         }
 
         static bool Alive(Object o) { return !o.destroyed; }
@@ -299,7 +284,7 @@ namespace UnityEngine
         // A method by name on the type or its bases, any access; prefers the overload with a parameter when one is sent.
         internal static MethodInfo FindMethod(Type type, string name, bool withValue)
         {
-            string key = type.FullName + ":" + name + ":" + withValue;
+            var key = (type, name, withValue);
             MethodInfo found;
             if (methods.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)

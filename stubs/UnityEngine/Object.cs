@@ -47,7 +47,6 @@ namespace UnityEngine
                         if (type.IsInstanceOfType(c)) found.Add(c);
             return found.ToArray();
         }
-        public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
     }
 
     // Instantiate: copies what Unity serializes (public and [SerializeField] fields), remapping references into the clone.

@@ -27,19 +27,14 @@ namespace UnityEngine
             set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
         public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
+        // Setting the parent keeps the world position, rotation and scale.
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
-        public void SetParent(Transform value) { SetParent(value, true); }
-        public void SetParent(Transform value, bool worldPositionStays)
+        void SetParent(Transform value)
         {
             if (value == m_Parent) return;
             Vector3 pos = position, scale = lossyScale;
@@ -50,7 +45,6 @@ namespace UnityEngine
                 m_Parent = value;
                 if (value != null) value.children.Add(this);
             });
-            if (!worldPositionStays) return;
             position = pos;
             rotation = rot;
             Vector3 ps = m_Parent == null ? Vector3.one : m_Parent.lossyScale;
