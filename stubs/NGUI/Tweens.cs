@@ -1,71 +1,41 @@
 // Stand-in for the NGUI add-on: UI tweens, components that animate a value in their Update.
-using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public Style style = Style.Once;
     public float duration = 1f;
     public bool ignoreTimeScale = true;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float mFactor;
-    int mDir = 1;
-
-    public float tweenFactor { get { return mFactor; } }
 
     // Applies the value at factor f (0 = from, 1 = to).
-    public void Sample(float f) { OnUpdate(f); }
     protected abstract void OnUpdate(float f);
 
     void Update()
     {
-        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        mFactor += (duration > 0f ? dt / duration : 1f) * mDir;
-        if (style == Style.Loop) mFactor -= Mathf.Floor(mFactor);
-        else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
+        mFactor += duration > 0f ? (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) / duration : 1f;
+        if (mFactor >= 1f)
         {
-            mFactor = mFactor > 1f ? Mathf.Max(0f, 2f - mFactor) : Mathf.Min(1f, -mFactor);
-            mDir = -mDir;
-        }
-        else if (style == Style.Once && (mDir > 0 ? mFactor >= 1f : mFactor <= 0f))
-        {
-            mFactor = Mathf.Clamp01(mFactor);
-            Sample(mFactor);
+            mFactor = 1f;
             enabled = false;
-            EventDelegate.Execute(onFinished);
-            return;
         }
-        Sample(mFactor);
+        OnUpdate(mFactor);
     }
 
-    public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
-
-    public void Play(bool forward)
-    {
-        mDir = forward ? 1 : -1;
-        enabled = true;
-    }
-
-    // Back to the start of the current direction, value applied.
+    // Back to the start, value applied.
     public void ResetToBeginning()
     {
-        mFactor = mDir < 0 ? 1f : 0f;
-        Sample(mFactor);
+        mFactor = 0f;
+        OnUpdate(0f);
     }
 
-    // Gets or adds the tween on go and restarts it forward, once, over duration.
+    // Gets or adds the tween on go and restarts it, once, over duration.
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T t = go.GetComponent<T>();
         if (t == null) t = go.AddComponent<T>();
-        t.style = Style.Once;
         t.duration = duration;
         t.mFactor = 0f;
-        t.mDir = 1;
         t.enabled = true;
         return t;
     }
@@ -74,7 +44,7 @@ public abstract class UITweener : MonoBehaviour
     protected void StartOrFinish()
     {
         if (duration > 0f) return;
-        Sample(1f);
+        OnUpdate(1f);
         enabled = false;
     }
 }
