@@ -313,7 +313,12 @@ public class GameTests
             set.AddGem(gems[i]);
             gems[i].GridPosition = new Vector2(2, 5 + i);
         }
-        for (int f = 0; f < 30; f++) { set.PreUpdate(grid); set.Update(1 / 60f, grid); }
+        for (int f = 0; f < 90; f++)
+        {
+            set.PreUpdate(grid); set.Update(1 / 60f, grid);
+            foreach (var g in gems)
+                Assert.InRange(g.transform.localPosition.y, (g.GridPosition.y - 1) * 66, g.GridPosition.y * 66);
+        }
         Assert.Equal(new[] { new Vector2(2, 0), new Vector2(2, 1) }, gems.Select(g => g.GridPosition));
         gems[0].Kill();
         for (int f = 0; f < 30; f++) { set.PreUpdate(grid); set.Update(1 / 60f, grid); }

@@ -8,7 +8,8 @@ namespace Match3
     /// </summary>
     public class Match3Grid
     {
-        public static Vector2 kTileSize { get { return M3GameLevel.kTileSize; } }
+        // In the gem set's units, as GemBaseBehaviour falls them (450 a second): sprite pixels.
+        public static Vector2 kTileSize = new Vector2(66, 66);
 
         private M3Grid m_Grid;
         private GemBaseBehaviour[,] m_Gems;
