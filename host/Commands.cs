@@ -27,6 +27,8 @@ namespace Host
 
         static bool Do(string command, string arg, string[] args)
         {
+            // In Unity input is handled after Start: a scene loaded at the end of the last frame starts first.
+            if ("click press hover type set cell".Split(' ').Contains(command)) Engine.RunStarts();
             switch (command)
             {
                 case "frames": Frames(int.Parse(arg)); break;
@@ -48,6 +50,9 @@ namespace Host
                 case "button": Engine.SetButton(int.Parse(args[0]), args[1] == "down"); break;
                 case "cell": Board.Point(int.Parse(args[0]), int.Parse(args[1])); break;
                 case "pause": Engine.Pause(arg == "on"); break;
+                case "window": Window(); break;
+                case "resize": Screen.SetResolution(int.Parse(args[0]), int.Parse(args[1]), Screen.fullScreen); break;
+                case "fullscreen": Screen.fullScreen = !Screen.fullScreen; break; // Alt+Enter
                 case "print": Print(Find(arg)); break;
                 case "tree": Tree(arg == "" ? null : Find(arg).transform, 0); break;
                 case "board": Board.Print(); break;
@@ -65,27 +70,36 @@ namespace Host
         }
 
         // An object by name or path ("Root/Child/Leaf"), active ones first; inactive ones too.
+        // "Name#N" as the first part takes the n-th active object of that name.
         public static GameObject Find(string path)
         {
             string[] parts = path.Split(new[] { '/' }, 2);
+            string[] nth = parts[0].Split('#');
+            int n = nth.Length > 1 ? int.Parse(nth[1]) : 1;
             GameObject hit = null;
             foreach (GameObject go in Engine.Live())
             {
-                if (go.name != parts[0]) continue;
+                if (go.name != nth[0]) continue;
                 Transform t = parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
                 if (t == null) continue;
-                if (t.gameObject.activeInHierarchy) return t.gameObject;
-                if (hit == null) hit = t.gameObject;
+                if (t.gameObject.activeInHierarchy && --n == 0) return t.gameObject;
+                if (hit == null && nth.Length == 1) hit = t.gameObject;
             }
             if (hit == null) throw new ArgumentException("no object " + path);
             return hit;
         }
 
-        // NGUI's press, release and click; a disabled collider takes no touch.
-        public static void Click(GameObject go)
+        // A disabled collider takes no touch.
+        static bool Touchable(GameObject go)
         {
             Collider c = go.GetComponent<Collider>();
-            if (c != null && !c.enabled) return;
+            return c == null || c.enabled;
+        }
+
+        // NGUI's press, release and click.
+        public static void Click(GameObject go)
+        {
+            if (!Touchable(go)) return;
             UICamera.Notify(go, "OnPress", true);
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(go, "OnClick", null);
@@ -93,6 +107,7 @@ namespace Host
 
         static void Hover(GameObject go, bool on)
         {
+            if (!Touchable(go)) return;
             UICamera.hoveredObject = on ? go : null;
             UICamera.Notify(go, "OnHover", on);
         }
@@ -106,12 +121,21 @@ namespace Host
 
         public static void Print(GameObject go)
         {
-            Out.WriteLine(go.name + " active=" + go.activeInHierarchy + " pos=" + go.transform.position);
+            Out.WriteLine(go.name + " active=" + go.activeInHierarchy + " pos=" + go.transform.position +
+                " rot=" + go.transform.rotation.eulerAngles + " scale=" + go.transform.localScale);
             foreach (Component c in go.components)
             {
                 string s = Describe(c);
                 if (s != null) Out.WriteLine("  " + c.GetType().Name + " " + s);
             }
+        }
+
+        // The window's size and mode, the cursor and the volumes.
+        static void Window()
+        {
+            Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "window {0}x{1} {2} cursor={3} music={4:F2} sfx={5:F2}",
+                Screen.width, Screen.height, Screen.fullScreen ? "fullscreen" : "windowed",
+                Cursor.texture != null ? Cursor.texture.name : "system", SoundManager.GetVolumeMusic(), SoundManager.GetVolumeSFX()));
         }
 
         static string Describe(Component c)

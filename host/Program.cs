@@ -39,6 +39,11 @@ namespace Host
                 if (args[i] == "--data") data = args[++i];
                 else if (args[i] == "--seed") seed = int.Parse(args[++i]);
                 else if (args[i] == "--default-user") defaultUser = true;
+                else if (args[i] == "--desktop")
+                {
+                    string[] size = args[++i].Split('x');
+                    Screen.desktop = new Resolution { width = int.Parse(size[0]), height = int.Parse(size[1]) };
+                }
             }
             Start(data, seed, defaultUser);
             string line;

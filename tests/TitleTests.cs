@@ -124,10 +124,10 @@ public class TitleTests
     [Fact]
     public void CreditsScrollFromTheTopOnUnscaledTime()
     {
-        ToTitle();
-        Play.Do("click Menu/Credits", "frames 1");
+        Play.Start();
+        Play.Do("frames 2", "scene Titlescene", "click Menu/Credits", "frames 1"); // input on the frame the title loads
         Assert.Equal(-300f, Play.Find<Transform>("CreditsPanel/List").localPosition.y, 0);
-        Play.Do("wait 1");
+        Play.Do("wait 2"); // the curtains pause the game while they fade in
         Assert.Equal(Vector3.zero, Play.Find<Transform>("CreditsPanel").position);
         Time.timeScale = 0;
         float y = Play.Find<Transform>("CreditsPanel/List").localPosition.y;

@@ -112,7 +112,8 @@ namespace UnityEngine
             if (Input.GetMouseButtonUp(0)) Deliver(over, "OnMouseUp", null);
         }
 
-        static void RunStarts()
+        /// <summary>Start for each new script; the host runs it before delivering input, as Unity handles input after Start.</summary>
+        public static void RunStarts()
         {
             for (int pass = 0; pass < 8; pass++)
             {
