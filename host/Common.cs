@@ -27,11 +27,11 @@ namespace Host
             return toasts;
         }
 
-        // Dialogs with the OK/Cancel dialog, parked off screen at x = 20 until shown.
+        // Dialogs with the OK/Cancel dialog, parked off screen at x = 1200 until shown.
         public static Dialogs Dialogs(Transform ui)
         {
             var dialogs = Go<Dialogs>("Dialogs", ui);
-            var ok = dialogs.okCancel = Go<OKCancelDialog>("OKCancelDialog", dialogs.transform, 20);
+            var ok = dialogs.okCancel = Go<OKCancelDialog>("OKCancelDialog", dialogs.transform, 1200);
             ok.messageText = Label("Message", ok.transform);
             ok.okButtonLabel = Label("Label", Button("Yes", ok.transform, ok, "onYes").transform);
             ok.cancelButtonLabel = Label("Label", Button("No", ok.transform, ok, "onCancel").transform);

@@ -132,6 +132,7 @@ public class EditorTests
         Play.Do("click EditMode/ExportAll");
         for (int i = 1; i <= 5; i++) Assert.True(File.Exists(Path.Combine(Play.DataDir, "level_" + i + ".txt")));
         lines = File.ReadAllLines(Path.Combine(Play.DataDir, "level_3.txt"));
+        Assert.Equal("levelPos -2.31 -2.31", lines[1]);
         Assert.Equal("0 1 0 2 2 0 1 0 ", lines[Find(lines, "overlay") + 4]);
         Assert.Equal("level_5(Clone)", Level().name);
     }

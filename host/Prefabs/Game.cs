@@ -144,7 +144,7 @@ namespace Host
             level.m_BorderPrefab = Border;
             level.m_CursorPrefab = Cursor;
             level.m_CursorSelPrefab = CursorSel;
-            level.storedPosition = new Vector3(-2.31f, -2.31f, 0);
+            level.transform.localPosition = level.storedPosition = new Vector3(-2.31f, -2.31f, 0);
             level.Goals = new[] {
                 new M3GameLevel.GoalData { Type = M3GameLevel.GoalData.GoalType.Collect, Target = Gems[0].GetComponent<M3Gem>(), Count = 10 },
                 new M3GameLevel.GoalData { Type = M3GameLevel.GoalData.GoalType.Collect, Target = Gems[1].GetComponent<M3Gem>(), Count = 10 } };

@@ -1,5 +1,5 @@
 // The level editor scene: the editor with its brush, the level root it edits, the loader's level list,
-// a level controller for test play, and the edit-mode and play-mode panels.
+// a level controller for test play, the edit-mode and play-mode panels, and the particle manager.
 using UnityEngine;
 using PathologicalGames;
 using static Host.Build;
@@ -67,6 +67,10 @@ namespace Host
             ed.m_Scrollbar.scrollMethodName = "ScrolChanged";
             ed.goalLabels = new[] { Go<tk2dTextMesh>("Goal1", play), Go<tk2dTextMesh>("Goal2", play) };
             ed.sandCtr = Go<tk2dTextMesh>("Sand", play);
+            // As in the game scene: the particle manager (test play's coins fly to a gold spot) and Tutorials (told of swaps).
+            ParticleManager(ui, cam, Go("Gold", play, 450, 330).transform);
+            Go("Tutorials");
+            ui.localScale = Vector3.one * (2f / 768); // as in the game scene, so the coins fly the UI camera's distances
             play.gameObject.SetActive(false);
         }
     }

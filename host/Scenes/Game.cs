@@ -82,13 +82,7 @@ namespace Host
             lc.Tutorials = new BaseTutorial[] { Tip<Level1>(tutorials), Tip<Level3>(tutorials), Tip<Level4>(tutorials), Tip<Level5>(tutorials),
                 Tip<Level7>(tutorials), Tip<Level9>(tutorials), Tip<Level12>(tutorials), Tip<Level14>(tutorials), Tip<Level17>(tutorials), Tip<Level19>(tutorials) };
             lc.Tutorials[1].GetComponent<Level3>().LevelNumber = 2;
-            var pm = Go<IngameParticleManager>("ParticleManager");
-            pm.NGUICamera = ui.GetComponentInChildren<Camera>();
-            pm.tk2dCamera = cam;
-            pm.targetGoldLabel = top.GoldLabel.transform;
-            pm.SingleCoin = Prefabs.SingleCoin;
-            pm.MultiPartCoin = Prefabs.MultiPartCoin;
-            pm.CoinTrail = Prefabs.CoinTrail;
+            ParticleManager(ui, cam, top.GoldLabel.transform);
 
             var loader = Go<GameLevelLoader>("LevelLoader");
             loader.m_LevelController = lc;
@@ -109,6 +103,18 @@ namespace Host
             story.buttonLabel = Label("Label", Button("OK", story.transform, story, "OnOK").transform);
             // As NGUI's UIRoot: a pixel is 2/768 of a unit, so coins fly the UI camera's distances.
             ui.localScale = Vector3.one * (2f / 768);
+        }
+
+        // The coins that fly from the board to the gold label.
+        static void ParticleManager(Transform ui, Camera cam, Transform gold)
+        {
+            var pm = Go<IngameParticleManager>("ParticleManager");
+            pm.NGUICamera = ui.GetComponentInChildren<Camera>();
+            pm.tk2dCamera = cam;
+            pm.targetGoldLabel = gold;
+            pm.SingleCoin = Prefabs.SingleCoin;
+            pm.MultiPartCoin = Prefabs.MultiPartCoin;
+            pm.CoinTrail = Prefabs.CoinTrail;
         }
 
         static T Power<T>(string name, PowerBar bar, int i) where T : HUDPowerup
