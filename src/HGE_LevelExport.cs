@@ -66,7 +66,7 @@ public class HGE_LevelExport : MonoBehaviour
             minXIdx = System.Math.Min( (int)gridPos.x, minXIdx );
             maxXIdx = System.Math.Max( (int)gridPos.x, maxXIdx );
             minYIdx = System.Math.Min( (int)gridPos.y, minYIdx );
-            maxYIdx = System.Math.Max( (int)gridPos.y-1, maxYIdx );
+            maxYIdx = System.Math.Max( (int)gridPos.y, maxYIdx );
             
 
             grid_types gt = grid_types.none;		
@@ -92,6 +92,7 @@ public class HGE_LevelExport : MonoBehaviour
             minXIdx = System.Math.Min( (int)gridPos.x, minXIdx );
             maxXIdx = System.Math.Max( (int)gridPos.x, maxXIdx );
             minYIdx = System.Math.Min( (int)gridPos.y, minYIdx );
+            // The spawners stand one row above the board, so this layer counts a row lower.
             maxYIdx = System.Math.Max( (int)gridPos.y-1, maxYIdx );
 
 			int gemType = (int)gem_types.none;
@@ -124,7 +125,7 @@ public class HGE_LevelExport : MonoBehaviour
             minXIdx = System.Math.Min( (int)gridPos.x, minXIdx );
             maxXIdx = System.Math.Max( (int)gridPos.x, maxXIdx );
             minYIdx = System.Math.Min( (int)gridPos.y, minYIdx );
-            maxYIdx = System.Math.Max( (int)gridPos.y-1, maxYIdx );
+            maxYIdx = System.Math.Max( (int)gridPos.y, maxYIdx );
 
             overlay_types ot = overlay_types.none;
 

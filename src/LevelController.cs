@@ -59,8 +59,8 @@ public class LevelController : MonoBehaviour
 	        m_CurrentStats.SetHUDPowers( hudPowerInfo );
 		}
 		
-		// An untimed level is given a time of -1.
-		m_CurrentStats.SetLevelTime( isTimed ? levelData.time : -1 );
+		// An untimed level, or one without level data, is given a time of -1.
+		m_CurrentStats.SetLevelTime( isTimed && levelData != null ? levelData.time : -1 );
 
         if(m_UIController != null)
 		{
@@ -131,13 +131,13 @@ public class LevelController : MonoBehaviour
 	#region Helpful debug functionality
 	public void Update()
 	{
-        // This G shortcut is checked in every build, not only debug builds.
-        if ((Input.GetKeyDown(KeyCode.G)) && (m_CurrentLevel.IsComplete == false))
+        // The G shortcut is for debug builds only, and only while a level is loaded.
+        if (Debug.isDebugBuild && m_CurrentLevel != null && (Input.GetKeyDown(KeyCode.G)) && (m_CurrentLevel.IsComplete == false))
         {
             m_CurrentLevel.DoComplete(new PlayerData.LevelScoreInfo() { score = m_CurrentLevel.LevelNumber * FORCE_COMPLETE_MULT });
         }
 		
-		if( Debug.isDebugBuild )
+		if( Debug.isDebugBuild && m_CurrentLevel != null )
 		{
 	        if ((Input.GetKeyDown(KeyCode.G)) && (m_CurrentLevel.IsComplete == false))
 	        {

@@ -26,7 +26,7 @@ public class EditorTests
     public void BrushPaintsItsLayerRightButtonErasesCtrlDragPansAndTogglesHide()
     {
         Play.Start(true);
-        Play.Do("frames 5", "scene Editor", "frames 5");
+        Play.Do("frames 5", "scene Editor", "frames 5", "key G");
         Assert.Equal("NewLevel(Clone)", Level().name);
         Play.Do("click EditMode/Brushes/BoardPainted1");
         Paint(0, 2, 3);
@@ -120,8 +120,16 @@ public class EditorTests
     public void ExportWritesTheCurrentLevelAndAllLoaderLevels()
     {
         Play.Start();
-        Play.Do("frames 5", "scene Editor", "frames 5", "click EditMode/Load/level_4", "frames 2", "click EditMode/Export");
-        string[] lines = File.ReadAllLines(Path.Combine(Play.DataDir, "level_4(Clone).txt"));
+        // the grid spans every painted row, the top one too
+        Play.Do("frames 5", "scene Editor", "frames 5", "click EditMode/Brushes/BoardPainted1");
+        Paint(0, 2, 3);
+        Paint(0, 2, 4);
+        Play.Do("click EditMode/Export");
+        string[] lines = File.ReadAllLines(Path.Combine(Play.DataDir, "NewLevel(Clone).txt"));
+        Assert.Equal(new[] { "gridSize 1 2", "2 ", "2 " }, new[] { lines[0], lines[Find(lines, "grid") + 1], lines[Find(lines, "grid") + 2] });
+
+        Play.Do("click EditMode/Load/level_4", "frames 2", "click EditMode/Export");
+        lines = File.ReadAllLines(Path.Combine(Play.DataDir, "level_4(Clone).txt"));
         Assert.Equal(new[] { "gridSize 8 8", "levelPos -2.31 -2.31", "levelTime 900", "goals 2", "0 10", "1 10", "", "availableGems 5 0 1 2 3 4", "", "grid" }, lines[0..10]);
         Assert.Equal("1 1 2 3 3 2 1 1 ", lines[14]);
         Assert.Equal("101 -2 -2 -2 -2 -2 -2 -2 ", lines[Find(lines, "gems") + 4]);
