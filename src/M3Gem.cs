@@ -334,7 +334,8 @@ public class M3Gem : MonoBehaviour, IGemBehaviour
 					fallDirection = getFallDirection(grid);
 					if (fallDirection == Vector2.zero) {
 						// gem has landed, finish the routine
-						m_MyBehaviour.onLanded(this, grid);
+						if (m_MyBehaviour != null)
+							m_MyBehaviour.onLanded(this, grid);
 						break;
 					}
 				}

@@ -37,11 +37,10 @@ public class M3GemKeyBehaviour : M3GemBehvaiour
 	}
 
 	override public void onLanded(M3Gem gem, M3Grid grid) {
-		// This assumes there is a gem below that has a behaviour component. A landing at the
-		// bottom row gives a coordinate of -1.
+		// A landing at the bottom row gives a coordinate of -1, where there is no gem below.
 		M3Gem below = grid.getGem((int) gem.GridPosition.x, (int) gem.GridPosition.y - 1);
 		
-		if (below.m_MyBehaviour.GetType() == typeof(M3GemChestBehaviour)) {
+		if (below != null && below.m_MyBehaviour != null && below.m_MyBehaviour.GetType() == typeof(M3GemChestBehaviour)) {
 			IngameParticleManager PM = GameObject.Find("ParticleManager").GetComponent<IngameParticleManager>();
 			LevelController LC = GameObject.Find("LevelController").GetComponent<LevelController>();
 

@@ -55,12 +55,10 @@ public class M3Grid
 		if (IsLocked(x, y))
 		{
 			Unlock(x, y);
-			m_CurrentStats.AddUnlock(1);
 		}
 		else if (IsRocked(x, y))
 		{
 			Unrock(x, y);
-			m_CurrentStats.AddUnrock(1);
 		}
 		else
 		{
@@ -68,10 +66,6 @@ public class M3Grid
 			// change then.
 			for (int i = 0; i < level; ++i)
 			{
-				if (IsPainted(x, y))
-				{
-                    m_CurrentStats.AddUnpaint(1);
-				}
 				Unpaint(x, y);
 			}
 

@@ -25,11 +25,13 @@ public class BoardRulesTests
 
     // A board from rows, top first; two characters a cell: the gem (a digit is its GemID, - none) and
     // the cell (. tile, s/S sand, c/C crate, L lock, blank off the board).
+    static M3LevelStats Stats;
+
     static M3Grid Board(params string[] rows)
     {
         Play.Start();
         var gems = ((GameObject)Resources.Load("Levels/level_5")).GetComponent<GemGenerator>().m_GemPrefabs;
-        var grid = new M3Grid(10, 10, new M3LevelStats());
+        var grid = new M3Grid(10, 10, Stats = new M3LevelStats());
         for (int r = 0; r < rows.Length; r++)
             for (int x = 0; x < rows[r].Length / 2; x++)
             {
@@ -108,16 +110,21 @@ public class BoardRulesTests
         cover.m_RockLevel = 1;
         M3Gem gem = grid.getGem(0, 1), offBoard = grid.getGem(0, 0);
 
+        // each layer taken off scores once (30, 30 and 10 a sand layer, doubled by the multiplier)
         grid.DestroySquare(0, 1, 1);
         Assert.Equal(new[] { false, true, true }, new[] { grid.IsLocked(0, 1), grid.IsRocked(0, 1), gem.IsAlive });
+        Assert.Equal(60, Stats.score);
         grid.DestroySquare(0, 1, 1);
         Assert.Equal(new[] { false, false, true }, new[] { grid.IsLocked(0, 1), grid.IsRocked(0, 1), gem.IsAlive });
+        Assert.Equal(120, Stats.score);
         grid.DestroySquare(0, 1, 1);
         Assert.False(gem.IsAlive);
 
         // the level is the number of sand layers taken off at once
+        int score = Stats.score;
         grid.DestroySquare(1, 1, 1);
         Assert.Equal(1, grid.CountPainted());
+        Assert.Equal(score + 20 + 10, Stats.score); // a sand layer and the gem
         grid.DestroySquare(1, 1, 2);
         Assert.Equal(0, grid.CountPainted());
 
@@ -211,25 +218,29 @@ public class BoardRulesTests
         var gen = ((GameObject)Object.Instantiate(Resources.Load("Levels/level_5"))).GetComponent<GemGenerator>();
         var buildings = new NewBuildings(new PlayerData("Bo"));
         buildings.loadDefaults();
-        Func<NewBuildings, string> offered = b =>
+        Func<NewBuildings, int, string> offered = (b, power) =>
         {
             gen.OnLevelStart(null, 0, b, null);
             var ids = new SortedSet<int>();
             for (int i = 0; i < 300; i++)
             {
-                M3Gem bonus = gen.CreateBonus(1);
+                M3Gem bonus = gen.CreateBonus(power);
                 ids.Add(bonus.GemID);
                 PoolManager.Pools["Gems"].Despawn(bonus.transform);
             }
             return string.Join(",", ids);
         };
-        Assert.Equal("10", offered(buildings));
+        Assert.Equal("10", offered(buildings, 1));
         buildings.GetBuilding("smithy1").status = buildingData.Status.kePurchased;
-        Assert.Equal("10,11", offered(buildings));
+        Assert.Equal("10,11", offered(buildings, 1));
+        // a power level that nothing is unlocked at falls back to 1
+        Assert.Equal("10,11", offered(buildings, 2));
         buildings.GetBuilding("smithy2").status = buildingData.Status.kePurchased;
-        Assert.Equal("10,11,21", offered(buildings));
+        Assert.Equal("10,11,21", offered(buildings, 1));
+        // a match of five gets only the bonuses unlocked at its level
+        Assert.Equal("21", offered(buildings, 2));
         buildings.GetBuilding("smithy3").status = buildingData.Status.kePurchased;
-        Assert.Equal("10,21", offered(buildings));
-        Assert.Equal("10,11,12,13,14,15", offered(null));
+        Assert.Equal("10,21", offered(buildings, 1));
+        Assert.Equal("10,11,12,13,14,15", offered(null, 1));
     }
 }

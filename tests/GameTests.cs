@@ -184,6 +184,15 @@ public class GameTests
         Assert.Equal(5 * 75, Level.m_CurrentStats.Gold);
         Assert.DoesNotContain("K", Play.Do("board"));
 
+        // with no chest under it the key falls to the bottom row and stays there
+        StartLevel(16);
+        Level.Grid.getGem(0, 0).Kill();
+        Play.Do("wait 1");
+        Place(Level.GetComponent<GemGenerator>().m_BonusPrefabs[5], 0, 1);
+        DoubleClick(0, 1);
+        Play.Do("wait 3");
+        Assert.Equal(101, Level.Grid.getGem(0, 0).GemID);
+
         // level 19 collects 6 pearls at the bottom
         StartLevel(18);
         Assert.Equal("x 6", Play.Text("Goals/Goal0/Count"));
@@ -205,6 +214,9 @@ public class GameTests
     public void MetGoalsEndTheLevelUnlockTheNextAndReturnToTheCove()
     {
         StartLevel(0, user: "Tess");
+        // the G shortcut completes a level only in a debug build
+        Play.Do("key G", "frames 2");
+        Assert.False(Level.IsComplete);
         M3Gem bomb = Place(Level.GetComponent<GemGenerator>().m_BonusPrefabs[0], 0, 0);
         Assert.Equal(24, Level.Grid.CountPainted());
         for (int x = 0; x < 8; x++) for (int y = 0; y < 8; y++) Level.Grid.Unpaint(x, y);

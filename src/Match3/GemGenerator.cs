@@ -64,7 +64,6 @@ namespace Match3
                 return null;
             }
 
-            int plevel = 0;
             bool found = false;
             foreach (bonusInfo powercheck in m_AvailableBonuses)
             {
@@ -80,9 +79,9 @@ namespace Match3
             bonusInfo newBonus = new bonusInfo();
             newBonus.unlockLevel = -1;
             newBonus.bonusObject = null;
-            // plevel is 0, so any entry with unlockLevel of 0 or more ends the loop on the first
-            // pick; the -1 starting value only forces one pick.
-            while (newBonus.unlockLevel < plevel)
+            // Picks until an entry unlocked at powerLevel or above comes up; the -1 starting value
+            // forces at least one pick.
+            while (newBonus.unlockLevel < powerLevel)
             {
                 newBonus = m_AvailableBonuses[UnityEngine.Random.Range(0, m_AvailableBonuses.Count)];
             }
