@@ -45,7 +45,7 @@ public class GameLevelLoader : MonoBehaviour
         
 		PlayerData player = Databases.instance.playerManager.CurrentUser;
 		// The JSON is keyed by 1-based level number while GetCurrentLevel is 0-based, so level 0
-		// reads key 1. A missing key leaves leveldata null.
+		// reads key 1. A missing key leaves leveldata null and the level from Levels.
 		int clevel = player.GetCurrentLevel () + 1;
 		TextAsset textAsset = Resources.Load("LB_levelData") as TextAsset;
 		Dictionary<int, M3GameLevel.LevelData> myDictionary = JsonConvert.DeserializeObject<Dictionary<int, M3GameLevel.LevelData>>(textAsset.text);
@@ -55,11 +55,13 @@ public class GameLevelLoader : MonoBehaviour
         setBackground(player.GetCurrentLevel());
 		infoCurrentLevel = player.GetCurrentLevel ();
 
-		Debug.Log( "Attempting to load: Levels/" + leveldata.levelName );
-
 		// The prefab comes from Resources/Levels by the name in the JSON, and LevelNumber stays
 		// 0-based.
-		m_CurrentLevel = Resources.Load("Levels/"+leveldata.levelName) as GameObject;
+		if( leveldata != null )
+		{
+			Debug.Log( "Attempting to load: Levels/" + leveldata.levelName );
+			m_CurrentLevel = Resources.Load("Levels/"+leveldata.levelName) as GameObject;
+		}
 		GameObject lvlObject = Instantiate( m_CurrentLevel ) as GameObject;
 		lvlObject.GetComponent<M3GameLevel>().LevelNumber = player.GetCurrentLevel();
 		m_LevelController.StartLevel( lvlObject.GetComponent<M3GameLevel>(), player.IsTimed, player.GetHUDPowers(), leveldata );

@@ -44,11 +44,13 @@ public class IngameUIController : MonoBehaviour
         bool waiting_for_story = true;
 
         // The intro does not continue until the story teller reports it is finished; the handler
-        // is never removed, so each intro adds another one.
-        storyTime.OnStoryComplete += () => { waiting_for_story = false; };
+        // is removed then, so intros do not pile them up.
+        StoryTeller.StoryComplete storyDone = () => { waiting_for_story = false; };
+        storyTime.OnStoryComplete += storyDone;
 
         while (waiting_for_story)
             yield return null;
+        storyTime.OnStoryComplete -= storyDone;
 
         yield return new WaitForSeconds(0.5f);
 		
@@ -121,7 +123,8 @@ public class IngameUIController : MonoBehaviour
 	public void SetScoreData(M3LevelStats levelStats)
 	{
 		m_LevelStats = levelStats;
-		powerBar.SetLevelStats(m_LevelStats);
+		if(powerBar != null)
+			powerBar.SetLevelStats(m_LevelStats);
 		TopPanel.SetStats(m_LevelStats);
 		DialogRoot.LevelEndDialog.SetStats(m_LevelStats);
 		// On timeout the level is paused before the dialog is shown; every call adds one more

@@ -67,7 +67,7 @@ public class LabelNameSet : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         if (startPos == null)
         {
-            startPos = transform.position;
+            startPos = transform.localPosition;
         }
 
         Vector3? targetPos = (!shouldTweenIn && startPos != null) ? startPos : Vector3.zero;

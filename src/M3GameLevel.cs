@@ -89,6 +89,7 @@ public class M3GameLevel : MonoBehaviour {
             // Completion fires only when a non-zero count reaches zero sand. If the count is
             // already zero, a report of zero sand takes the else branch and only raises onChanged.
             if (Count != 0 && sandRemaining == 0) {
+                Count = 0;
                 if (onChanged!=null)
                     onChanged(this);
                 if (onCompleted!=null)
@@ -170,7 +171,7 @@ if (Type == GoalType.Collect && Target.GemID == gem.GemID && Count > 0) {
             if (_levelData.goal1<=0)
             {
                 if (_levelData.goal2<=0 && _levelData.pearl<=0) { Goals = new GoalData[]{}; }
-                else { Goals=new GoalData[]{Goals[0].Clone()}; }
+                else { Goals=new GoalData[]{Goals[0].Clone()}; Goals[0].Count=_levelData.goal2; }
             } else {
                 if (_levelData.goal2<=0)
                 {
@@ -267,7 +268,8 @@ else if (buildings.IsPurchased(buildings.GetBuilding("jewellers1")))
 
         }
 
-        m_CurrentStats._playerName = user.Name;
+        if (user != null)
+            m_CurrentStats._playerName = user.Name;
 
         m_Generator = GetComponent<Match3.GemGenerator>();
 
@@ -600,9 +602,9 @@ else if (buildings.IsPurchased(buildings.GetBuilding("jewellers1")))
     {
         // This sweeps diagonals x + y == lines from the origin, one diagonal every 0.05 s, so the
         // sheen travels across the grid as a wave.
-        for (int lines = 0; lines < Grid.m_GridWidth; ++lines) {
-            for (int x = 0; x < lines; ++x)
-                for (int y = 0; y < lines; ++y)
+        for (int lines = 0; lines < Grid.m_GridWidth + Grid.m_GridHeight - 1; ++lines) {
+            for (int x = 0; x <= lines; ++x)
+                for (int y = 0; y <= lines; ++y)
                     if (x + y == lines)
                         Grid.SignalTile(x, y, "onSheenOver", null);
 

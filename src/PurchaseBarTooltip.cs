@@ -17,8 +17,7 @@ public class PurchaseBarTooltip : MonoBehaviour {
     }
 
 	public void SetNewToolTip(string text, float xLocation) {
-		// The fixed suffix is appended to every tooltip text.
-		GetComponent<UILabel>().text = text + "Set in Purchasebasetooltip";
+		GetComponent<UILabel>().text = text;
 		// Only the world x is replaced; y and z keep their current values.
 		Vector3 tempToolTipPos = transform.position;
 		tempToolTipPos.x = xLocation;

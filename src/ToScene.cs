@@ -3,7 +3,7 @@ using UnityEngine;
 public class ToScene : MonoBehaviour
 {
     public ScreenFlow.Scenes CurrentScene, TargetScene;
-    void OnStart()
+    void Start()
     {
         if (TargetScene == ScreenFlow.Scenes.None)
         {

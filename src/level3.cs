@@ -3,9 +3,9 @@ using UnityEngine;
 public class Level3 : BaseTutorial
 {
 
-    public int LevelNumber=0;
+    public int LevelNumber=2;
     /// <summary>
-    /// Shows the bonus hint only when level.LevelNumber is 0; otherwise returns false and stays
+    /// Shows the bonus hint only when level.LevelNumber is LevelNumber; otherwise returns false and stays
     /// inactive.
     /// </summary>
     public override bool TutorialActivate(ParrotDialog dialog, M3GameLevel level = null)

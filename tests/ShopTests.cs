@@ -22,6 +22,7 @@ public class ShopTests
 
         Play.Do("hover ShopItem(Clone)/Sprite on", "frames 30");
         Assert.Equal(1f, Play.Find<UILabel>("ShopItemBar/ToolTip").alpha);
+        Assert.Equal("Buildings/building_smithy1", Play.Text("ShopItemBar/ToolTip"));
         Assert.Equal(1f, Items()[0].myGlow.alpha);
         Play.Do("hover ShopItem(Clone)/Sprite off", "click ShopItem(Clone)/Sprite", "frames 30");
         Assert.Equal("Smithy (level 1)", Play.Text("UpgradeDialog/Title"));

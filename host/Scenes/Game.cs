@@ -81,7 +81,6 @@ namespace Host
             lc.Dialog = parrot;
             lc.Tutorials = new BaseTutorial[] { Tip<Level1>(tutorials), Tip<Level3>(tutorials), Tip<Level4>(tutorials), Tip<Level5>(tutorials),
                 Tip<Level7>(tutorials), Tip<Level9>(tutorials), Tip<Level12>(tutorials), Tip<Level14>(tutorials), Tip<Level17>(tutorials), Tip<Level19>(tutorials) };
-            lc.Tutorials[1].GetComponent<Level3>().LevelNumber = 2;
             ParticleManager(ui, cam, top.GoldLabel.transform);
 
             var loader = Go<GameLevelLoader>("LevelLoader");
