@@ -131,12 +131,7 @@ public class LevelController : MonoBehaviour
 	#region Helpful debug functionality
 	public void Update()
 	{
-        // The G shortcut is for debug builds only, and only while a level is loaded.
-        if (Debug.isDebugBuild && m_CurrentLevel != null && (Input.GetKeyDown(KeyCode.G)) && (m_CurrentLevel.IsComplete == false))
-        {
-            m_CurrentLevel.DoComplete(new PlayerData.LevelScoreInfo() { score = m_CurrentLevel.LevelNumber * FORCE_COMPLETE_MULT });
-        }
-		
+        // The G and J shortcuts are for debug builds only, and only while a level is loaded.
 		if( Debug.isDebugBuild && m_CurrentLevel != null )
 		{
 	        if ((Input.GetKeyDown(KeyCode.G)) && (m_CurrentLevel.IsComplete == false))
