@@ -147,7 +147,7 @@ if (Type == GoalType.Collect && Target.GemID == gem.GemID && Count > 0) {
     M3GameGridController m_Controller;
     M3BoardInputTranslator m_Input;
     M3GemSpawner m_Spawner;
-    float m_SheenTimer = 30.0f;
+    float m_SheenTimer = keSHEEN_PERIOD;
 
     Match3.GemGenerator m_Generator;
 
@@ -438,24 +438,24 @@ else if (buildings.IsPurchased(buildings.GetBuilding("jewellers1")))
     /// Only the four orthogonal neighbours of each matched gem are collected. The HashSet keeps a
     /// tile that borders several matched gems from being queued twice.
     /// </summary>
-    private void getUnrockList(List<M3Gem> matches, HashSet<Vector2> toRock)
+    private void getUnrockList(List<M3Gem> matches, HashSet<Vector2> toUnrock)
     {
-        foreach (var match in matches) {
+        foreach (var gem in matches) {
 
-            int x = (int)match.GridPosition.x;
-            int y = (int)match.GridPosition.y;
+            int x = (int)gem.GridPosition.x;
+            int y = (int)gem.GridPosition.y;
 
             if (m_Grid.IsRocked(x-1, y))
-                toRock.Add(new Vector2(x-1, y));
+                toUnrock.Add(new Vector2(x-1, y));
 
             if (m_Grid.IsRocked(x, y-1))
-                toRock.Add(new Vector2(x, y-1));
+                toUnrock.Add(new Vector2(x, y-1));
 
             if (m_Grid.IsRocked(x, y+1))
-                toRock.Add(new Vector2(x, y+1));
+                toUnrock.Add(new Vector2(x, y+1));
 
             if (m_Grid.IsRocked(x+1, y)) 
-                toRock.Add(new Vector2(x+1, y));
+                toUnrock.Add(new Vector2(x+1, y));
         }
     }
 
@@ -475,10 +475,10 @@ else if (buildings.IsPurchased(buildings.GetBuilding("jewellers1")))
             // This makes up to 100 random picks, skipping locked, rocked or dead gems. If every
             // pick fails it returns null, and that match then spawns no bonus.
             int iIndex = UnityEngine.Random.Range(0, cGemList.Count);
-            M3Gem cGem2 = cGemList[iIndex];
+            M3Gem cGem = cGemList[iIndex];
 
-            int x = (int)cGem2.GridPosition.x;
-            int y = (int)cGem2.GridPosition.y;
+            int x = (int)cGem.GridPosition.x;
+            int y = (int)cGem.GridPosition.y;
 
             if (m_Grid.IsLocked(x, y))
                 continue;
@@ -486,10 +486,10 @@ else if (buildings.IsPurchased(buildings.GetBuilding("jewellers1")))
             if (m_Grid.IsRocked(x, y))
                 continue;
 
-            if (!cGem2.IsAlive)
+            if (!cGem.IsAlive)
                 continue;
 
-            return cGem2;
+            return cGem;
         }
     }
 

@@ -29,15 +29,13 @@ public class M3GemCoinBehaviour : M3GemBehvaiour
 	override public bool completeMatch(M3Gem gem, M3Grid grid) {
 
 		// This needs a Spin component on the gem.
-		Spin sp = gem.GetComponent<Spin>();
-		sp.onCollect();
+		gem.GetComponent<Spin>().onCollect();
 		GARNORENAudio.FX.PlayWithCooldown("INGAME_CoinCollect", 0.2f);
 		return true;
 	}
 
 	override public bool onClick(M3Gem gem, M3Grid grid) {
-		Spin sp = gem.GetComponent<Spin>();
-		sp.onCollect();
+		gem.GetComponent<Spin>().onCollect();
 		GARNORENAudio.FX.PlayWithCooldown("INGAME_CoinCollect", 0.2f);
 		// Returning false means the click does not go on into normal handling.
 		return false;

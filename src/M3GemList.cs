@@ -69,13 +69,13 @@ public class M3GemList {
 	/// 100 tries the result may hold fewer gems.
 	/// </summary>
 	public List<M3Gem> PickRandom(int count) {
-		var ArrayList = new List<M3Gem>();
+		var picked = new List<M3Gem>();
 		
 		// A request for more than half the gems returns an empty list, which keeps random retries
 		// from running too long. With 40 gems, at most 20 can be picked.
 		if (count > m_Gems.Count / 2) {
 			UnityEngine.Debug.LogError("Picking more than half of the available gems as random");
-			return ArrayList;
+			return picked;
 		}
 		
 		var gemCount = m_Gems.Count;
@@ -87,15 +87,15 @@ public class M3GemList {
 				continue;
 			}
 			
-			if (! ArrayList.Contains(gem)) {
-				ArrayList.Add(gem);
+			if (! picked.Contains(gem)) {
+				picked.Add(gem);
 			}
 			
-			if (ArrayList.Count == count) {
+			if (picked.Count == count) {
 				break;
 			}
 		}
-		return ArrayList;
+		return picked;
 	}
 
 	/// <summary>

@@ -34,20 +34,20 @@ public class M3GemSpawner {
 
 			if (m_Grid.IsFree((int) spawnPoint.x, (int) spawnPoint.y)) {
 				
-				M3Gem m3gem = null;
+				M3Gem newGem = null;
 				// CreateCoin may return null, and then a normal gem is created instead.
 				if (spawnCoin) {
-					m3gem = m_Generator.CreateCoin(currentStats);
+					newGem = m_Generator.CreateCoin(currentStats);
 				}
 
-				if (m3gem == null) {
-					m3gem = m_Generator.CreateGem();
+				if (newGem == null) {
+					newGem = m_Generator.CreateGem();
 				}
 				
-				m3gem.Activate (m_Grid, gems);
-				m3gem.FadeIn();
+				newGem.Activate (m_Grid, gems);
+				newGem.FadeIn();
 				// The gem starts one row above the free spawn cell so it can fall into it.
-				m3gem.GridPosition = new Vector2((int) spawnPoint.x, (int) spawnPoint.y + 1);
+				newGem.GridPosition = new Vector2((int) spawnPoint.x, (int) spawnPoint.y + 1);
 			}
 		}
 	}

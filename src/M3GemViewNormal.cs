@@ -15,7 +15,7 @@ public class M3GemViewNormal : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool wasWobbleKilled = false;
+		bool killShrinkTween = false;
 		// Hover scaling only applies while the gem is idle; any other action status snaps the
 		// scale back to 1.
 		if (myGem.m_ActionStatus == M3Gem.eActionStatus.IDLE) {
@@ -24,7 +24,7 @@ public class M3GemViewNormal : MonoBehaviour {
 				// The scale is set directly each frame while hovered, so any running shrink tween
 				// is killed below.
 				transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-				wasWobbleKilled = true;
+				killShrinkTween = true;
 			}
 			else if (mouseLastOver) {
 				//	Hotween back
@@ -37,12 +37,12 @@ public class M3GemViewNormal : MonoBehaviour {
 		}
 		else
 		{
-			wasWobbleKilled = true;
+			killShrinkTween = true;
 		}
 
 		// A shrink tween is only created in the frame the hover ends. Killing it also resets the
 		// scale so a half-finished tween leaves no leftover size.
-		if (wasWobbleKilled && m_Tweener != null) {
+		if (killShrinkTween && m_Tweener != null) {
 			m_Tweener.Kill();
 			m_Tweener = null;
 			transform.localScale = Vector3.one;

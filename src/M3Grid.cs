@@ -208,9 +208,9 @@ public class M3Grid
 		if (IsLocked(x, y)) return false;
 		if (IsMasked(x, y)) return false;
 		if (IsRocked(x, y)) return false;
-		M3Gem tmp = getGem(x, y);
+		M3Gem gem = getGem(x, y);
 		// Dead gems still occupy the slot until replaced, so they count as empty here.
-		if (tmp != null && tmp.Status != M3Gem.eStatus.DEAD) return false;
+		if (gem != null && gem.Status != M3Gem.eStatus.DEAD) return false;
 		return true;
 	}
 
@@ -372,7 +372,7 @@ public class M3Grid
 		for (int i = 0; i < listLength; ++i)
 		{
 			Match3StandardMatchKernels.PossibleMatch match = kernels[i];
-			bool check = true;
+			bool allMatch = true;
 			if (IsMatchable(x + (int)match.target.x, y + (int)match.target.y))
 			{
 				for (int j = 0, jend = match.matches.Length; j < jend; ++j)
@@ -380,10 +380,10 @@ public class M3Grid
 					M3Gem gem = getGem(x + (int)match.matches[j].x, y + (int)match.matches[j].y);
 					if (!M3Grid.GemsMatch(this, cGem, gem))
 					{
-						check = false;
+						allMatch = false;
 					}
 				}
-				if (check)
+				if (allMatch)
 					return true;
 			}
 		}
@@ -680,12 +680,12 @@ public class M3Grid
 				if (borderPieces == null) continue;
 				foreach(String border in borderPieces)
 				{
-					tk2dSprite borderRoot = UnityEngine.Object.Instantiate(borderPrefab, Vector3.zero, Quaternion.identity) as tk2dSprite;
-					borderRoot.transform.localPosition = ul.transform.localPosition + getBorderOffset(border);
+					tk2dSprite borderSprite = UnityEngine.Object.Instantiate(borderPrefab, Vector3.zero, Quaternion.identity) as tk2dSprite;
+					borderSprite.transform.localPosition = ul.transform.localPosition + getBorderOffset(border);
 					// Sprite names in the collection must equal the strings returned by
 					// getBorderType.
-					borderRoot.SetSprite(borderRoot.GetSpriteIdByName(border));
-					borderRoot.transform.parent = borderRootGO.transform;
+					borderSprite.SetSprite(borderSprite.GetSpriteIdByName(border));
+					borderSprite.transform.parent = borderRootGO.transform;
 				}
 			}
 		}

@@ -62,13 +62,13 @@ public class M3GridUnderlay : MonoBehaviour
 
         // The delay grows with x plus y so cells fade out in a diagonal wave; cell (4,6) waits 0.5
         // seconds.
-        Vector2 labelPos = M3GameLevel.LocalposToGrid(transform.localPosition);
-        int xIndex =(int)labelPos.x;
-        int yIndex =(int)labelPos.y;	
+        Vector2 gridPos = M3GameLevel.LocalposToGrid(transform.localPosition);
+        int xIndex =(int)gridPos.x;
+        int yIndex =(int)gridPos.y;	
 
         HOTween.To(m_MySprite, 1.0f, new TweenParms()
         .Prop("color", new Color(1.0f,1.0f,1.0f,0.0f))
-        .Delay(((float)xIndex/20.0f+(float)yIndex/20.0f))
+        .Delay((xIndex/20.0f+yIndex/20.0f))
         .Ease(EaseType.EaseOutSine)
         );
     }
@@ -79,19 +79,19 @@ public class M3GridUnderlay : MonoBehaviour
     /// </summary>
     public void runIntroSequence()
     {
-        Vector2 labelPos = M3GameLevel.LocalposToGrid(transform.localPosition);
-        int xIndex =(int)labelPos.x;
-        int yIndex =(int)labelPos.y;	
+        Vector2 gridPos = M3GameLevel.LocalposToGrid(transform.localPosition);
+        int xIndex =(int)gridPos.x;
+        int yIndex =(int)gridPos.y;	
         
         transform.localRotation = Quaternion.AngleAxis(90.0f, new Vector3(1.0f,0.0f,1.0f));
         m_MySprite.color = new Color(1.0f,1.0f,1.0f,0.0f);
         HOTween.To(m_MySprite, 1.0f, new TweenParms()
                     .Prop("color", new Color(1.0f,1.0f,1.0f,1.0f))
-                    .Delay(((float)xIndex/20.0f+(float)yIndex/20.0f))
+                    .Delay((xIndex/20.0f+yIndex/20.0f))
                     .Ease(EaseType.EaseOutSine));
         HOTween.To(transform, 1.0f, new TweenParms()
                     .Prop("rotation", Vector3.zero)
-                    .Delay(((float)xIndex/20.0f+(float)yIndex/20.0f))
+                    .Delay((xIndex/20.0f+yIndex/20.0f))
                     .Ease(EaseType.EaseOutSine));
     }
 
@@ -163,12 +163,12 @@ public class M3GridUnderlay : MonoBehaviour
     /// </summary>
     void Update()
     {
-        bool didTweenInstead = false;
+        bool killFadeTween = false;
 
         if(mouseOver)
         {
             m_MyHighlight.color = new Color (1.0f,1.0f,1.0f,longFadeout ? 0.6f : 0.2f);
-            didTweenInstead = true;
+            killFadeTween = true;
         }
         else if(mouseLastOver)
         {
@@ -181,7 +181,7 @@ public class M3GridUnderlay : MonoBehaviour
 
         // A fresh hover cancels any running fade-out tween so the fixed highlight alpha is not
         // overwritten.
-        if(didTweenInstead  && m_Tweener != null)
+        if(killFadeTween  && m_Tweener != null)
         {
             m_Tweener.Kill();
             m_Tweener = null;

@@ -205,10 +205,10 @@ public class M3LevelStats
     /// scoring again.
     /// </summary>
     public void EndChain() {
-        float chainAward = (float)(chainScore)/(float)(100);
-        AddMatch3((int)((float)chainMatch3*chainAward));
-        AddMatch4((int)((float)chainMatch4*chainAward));
-        AddMatch5((int)((float)chainMatch5*chainAward));
+        float chainAward = chainScore / 100f;
+        AddMatch3((int)(chainMatch3*chainAward));
+        AddMatch4((int)(chainMatch4*chainAward));
+        AddMatch5((int)(chainMatch5*chainAward));
 
     }
 }
