@@ -33,12 +33,12 @@ public class HGE_LevelExport : MonoBehaviour
     public void ExportCurrentLevel( string lvlname = "", string _saveAsName = "" )
 	{
 		M3EditorScript myEditor = GameObject.Find( "Editor" ).GetComponent<M3EditorScript>();
-        GameObject editorGO = GameObject.Find( "LevelRoot" );
+        GameObject levelRoot = GameObject.Find( "LevelRoot" );
 		Transform tlvl;
 		if( lvlname == string.Empty )
-			tlvl = editorGO.transform.GetChild( 0 );
+			tlvl = levelRoot.transform.GetChild( 0 );
 		else
-        	tlvl = editorGO.transform.FindChild( lvlname+"(Clone)" );
+        	tlvl = levelRoot.transform.FindChild( lvlname+"(Clone)" );
 		string saveAsName = _saveAsName == string.Empty ? tlvl.name : _saveAsName;
 
 		M3GameLevel levelInfo = tlvl.gameObject.GetComponent<M3GameLevel>();

@@ -80,7 +80,7 @@ public class M3EditorScript : MonoBehaviour {
 
 			foreach (Transform child in go.transform) 
 			{
-				Vector3 p = (Vector3)worldToGrid( child.position );
+				Vector3 p = worldToGrid( child.position );
 				// Objects on negative cells are skipped.
 				if( p.x >= 0 && p.y >= 0 )
 				{
@@ -138,10 +138,9 @@ public class M3EditorScript : MonoBehaviour {
 		clickPos.z = 0;
 		Vector3 cPos = m_LevelRoot.InverseTransformPoint( clickPos ) ;
 
-		Vector2 gridPos = new Vector2 (
+		return new Vector2 (
 			(int)( cPos.x/m_GridSize.x+0.5f ) ,
 			(int)( cPos.y/m_GridSize.y+0.5f ) );
-		return gridPos;
 	}
 
 	// Update is called once per frame
@@ -178,7 +177,7 @@ public class M3EditorScript : MonoBehaviour {
 			
 			// z is minus the layer index, so each layer sits at its own depth, with Overlay at the
 			// lowest z.
-			Vector3 row = new Vector3(gridPos.x*m_GridSize.x, gridPos.y*m_GridSize.y, -(int)m_CurrentLayer);
+			Vector3 cellPos = new Vector3(gridPos.x*m_GridSize.x, gridPos.y*m_GridSize.y, -(int)m_CurrentLayer);
 
 			if( gridPos.x >= 0 && gridPos.y >= 0 )
 			{
@@ -189,7 +188,7 @@ public class M3EditorScript : MonoBehaviour {
 				{
 					GameObject go = Instantiate(m_CurrentBrush) as GameObject;
 					go.transform.parent = m_LayerRoots[(int)m_CurrentLayer];
-					go.transform.localPosition = row;
+					go.transform.localPosition = cellPos;
 
 					if (go.GetComponent<TileCreator>() != null)
 					{
