@@ -31,9 +31,9 @@ public class AutoLayerScale : MonoBehaviour {
 			// Crop takes the larger ratio, so the screen is covered and the overflow is cut off.
 			// For virtual 1024x768 on 1920x1080, the ratios are 1.875 and 1.406, so crop uses
 			// 1.875 and fit uses 1.406.
-			float per = (float)Screen.width/VirtualWidth;
-		 	float per2 =(float)Screen.height/VirtualHeight;
-			float max = (per>per2) ? per : per2;
+			float xRatio = (float)Screen.width/VirtualWidth;
+		 	float yRatio =(float)Screen.height/VirtualHeight;
+			float max = (xRatio>yRatio) ? xRatio : yRatio;
                 xAxis = max;
                 yAxis = max;
 
@@ -57,13 +57,13 @@ public class AutoLayerScale : MonoBehaviour {
 
 			float xPer = (float)Screen.width/VirtualWidth;
 			float yPer =(float)Screen.height/VirtualHeight;
-			float yMax = (xPer<yPer) ? xPer : yPer;
-			xAxis = yMax;
-			yAxis = yMax;
+			float min = (xPer<yPer) ? xPer : yPer;
+			xAxis = min;
+			yAxis = min;
 			
 			if(ShouldScaleZ)
 			{
-				zAxis = yMax;
+				zAxis = min;
 			}
 
                 break;

@@ -27,12 +27,12 @@ public class BuildingController : MonoBehaviour {
 			newPos.y += buildingCol.size.y * 0.5f;
 			return newPos;
 		}
-		Vector3 newPos2 = building.transform.localPosition;
-		BoxCollider buildingCol2 = building.GetComponent<MapBuildingView>().GetCollider();
-		newPos2.x += buildingCol2.center.x;
-		newPos2.y += buildingCol2.center.y;
-		newPos2.y -= buildingCol2.size.y * 1;
-		return newPos2;
+		Vector3 belowPos = building.transform.localPosition;
+		BoxCollider buildingCollider = building.GetComponent<MapBuildingView>().GetCollider();
+		belowPos.x += buildingCollider.center.x;
+		belowPos.y += buildingCollider.center.y;
+		belowPos.y -= buildingCollider.size.y * 1;
+		return belowPos;
 	}
 	
 	/// <summary>

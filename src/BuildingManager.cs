@@ -22,19 +22,19 @@ public class BuildingManager : MonoBehaviour {
 	/// </summary>
 	internal void StartHoverOver(buildingData cBuilding)
 	{
-		var cArray = GetComponentsInChildren<BuildingController>();
-		foreach (var a in cArray)
+		var controllers = GetComponentsInChildren<BuildingController>();
+		foreach (var controller in controllers)
 		{
-			a.StartHoverOver(cBuilding);
+			controller.StartHoverOver(cBuilding);
 		}
 	}
 	
 	internal void EndHoverOver(buildingData cBuilding)
 	{
-		var cArray = GetComponentsInChildren<BuildingController>();
-		foreach (var a in cArray)
+		var controllers = GetComponentsInChildren<BuildingController>();
+		foreach (var controller in controllers)
 		{
-			a.EndHoverOver(cBuilding);
+			controller.EndHoverOver(cBuilding);
 		}
 	}
 

@@ -14,16 +14,16 @@ public class Credits : MonoBehaviour {
 
 	void TweenDialog(bool shouldTweenIn)
 	{
-		Vector3 posToTweenShownAt;
+		Vector3 finalPos;
 		if(shouldTweenIn){
-			posToTweenShownAt = Vector3.zero;
+			finalPos = Vector3.zero;
 			// Puts the list back at its start so each opening replays the credits from the top.
 			list.transform.position = scrollStartPos;
 			StartCreditsScroll();
-		}else {posToTweenShownAt = startPosition;}
+		}else {finalPos = startPosition;}
 
 		HOTween.To(transform, 0.6f, 
-		           new TweenParms().Prop("position",posToTweenShownAt).Ease(EaseType.EaseInOutSine));
+		           new TweenParms().Prop("position",finalPos).Ease(EaseType.EaseInOutSine));
 	}
 
 	// Use this for initialization

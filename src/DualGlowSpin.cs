@@ -14,10 +14,10 @@ public class DualGlowSpin : MonoBehaviour
 	
 	void Update() {
 		int dir = 1;
-		foreach(tk2dSprite i in Items) {
+		foreach(tk2dSprite item in Items) {
 			if(myParentSprite != null)
-				i.color = myParentSprite.color;
-			i.transform.Rotate(new Vector3(0.0f, 0.0f, Time.deltaTime * speed*dir));
+				item.color = myParentSprite.color;
+			item.transform.Rotate(new Vector3(0.0f, 0.0f, Time.deltaTime * speed*dir));
 			// Flip the sign per item, so items 0, 2, 4 spin one way and 1, 3 the other.
 			dir*=-1;
 		}

@@ -22,9 +22,9 @@ public class GlowWithTooltip : MonoBehaviour {
     /// <summary>
     /// Fades the glow without notifying ancestors, for driving it from code.
     /// </summary>
-    public void ActivateGlow(bool isTrue) { 
+    public void ActivateGlow(bool isOn) { 
            
-        if (isTrue)
+        if (isOn)
         {
             TweenAlpha.Begin(transform.GetChild(0).gameObject, 0.3f, 1.0f);
         }

@@ -28,15 +28,15 @@ public class LabelToastCreator : MonoBehaviour
 
     void _SpawnToast(string toastText, float timing)
     {
-        LabelToast tower = Instantiate(ToastPrefab) as LabelToast;
+        LabelToast toast = Instantiate(ToastPrefab) as LabelToast;
 
         // Scale and position are reset after parenting, so the toast appears at the creator's
         // origin whatever the prefab's transform.
-        tower.transform.parent = transform;
-        tower.transform.localScale = Vector3.one;
-        tower.transform.localPosition = Vector3.zero;
+        toast.transform.parent = transform;
+        toast.transform.localScale = Vector3.one;
+        toast.transform.localPosition = Vector3.zero;
 
-        tower.StartToast(toastText, timing);
+        toast.StartToast(toastText, timing);
     }
 
     public void SpawnToast(string toastText)

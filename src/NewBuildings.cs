@@ -97,9 +97,9 @@ public class NewBuildings {
 		}
 		// A required name with no matching building is skipped, so only prerequisites that exist
 		// are enforced.
-		foreach(string i in building.requires)
+		foreach(string requirement in building.requires)
 		{
-			buildingData cBuilding = GetBuilding(i);
+			buildingData cBuilding = GetBuilding(requirement);
 			if(cBuilding != null){
 				if(cBuilding.status != buildingData.Status.kePurchased)
 				{

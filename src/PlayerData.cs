@@ -121,9 +121,9 @@ public class PlayerData
     /// </summary>
     public bool FireTriggerAction(string id)
     {
-        bool ret = GetTriggerAction(id);
+        bool wasSet = GetTriggerAction(id);
         SetTriggerAction(id, true);
-        return !ret;
+        return !wasSet;
     }
 
     public void SetTriggerAction(string id, bool value)
