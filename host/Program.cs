@@ -39,6 +39,7 @@ namespace Host
                 if (args[i] == "--data") data = args[++i];
                 else if (args[i] == "--seed") seed = int.Parse(args[++i]);
                 else if (args[i] == "--default-user") defaultUser = true;
+                else if (args[i] == "--debug-build") Debug.debugBuild = true;
                 else if (args[i] == "--desktop")
                 {
                     string[] size = args[++i].Split('x');

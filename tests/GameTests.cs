@@ -233,6 +233,25 @@ public class GameTests
     }
 
     [Fact]
+    public void DebugBuildShortcutsScoreAndCompleteTheLevel()
+    {
+        StartLevel(0);
+        Debug.debugBuild = true;
+        try
+        {
+            int score = Level.m_CurrentStats.score;
+            Play.Do("key J", "frames 2");
+            // 1000 points, doubled by the starting score multiplier
+            Assert.Equal(score + 2000, Level.m_CurrentStats.score);
+            Play.Do("key G", "frames 2");
+            Assert.True(Level.IsComplete);
+            Until(() => Toast("Level Complete!"), 600);
+            Until(() => Commands.Find("LevelEndDialog").activeSelf, 600);
+        }
+        finally { Debug.debugBuild = false; }
+    }
+
+    [Fact]
     public void TimedLevelCountsDownAndTheTimeoutRestartsRelaxed()
     {
         StartLevel(2, timed: true);
